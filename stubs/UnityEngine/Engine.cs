@@ -13,10 +13,12 @@ namespace UnityEngine
 		public const float FrameTime = 1f / 60;
 
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
+		static readonly List<MonoBehaviour> liveScripts = new List<MonoBehaviour> ();
 		static readonly List<Coroutine> coroutines = new List<Coroutine> ();
 		static readonly List<(MonoBehaviour script, string method, double time)> invokes = new List<(MonoBehaviour, string, double)> ();
 		static readonly List<(Object target, double time)> destroys = new List<(Object, double)> ();
 		static readonly HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)> ();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo> ();
 		static GameObject held;
 		static bool releasing;
 		static KeyCode? keyPressed;
@@ -28,6 +30,7 @@ namespace UnityEngine
 			foreach (GameObject o in objects.Where (o => o.transform.parent == null).ToList ())
 				DestroyNow (o);
 			objects.Clear ();
+			liveScripts.Clear ();
 			coroutines.Clear ();
 			invokes.Clear ();
 			destroys.Clear ();
@@ -116,14 +119,17 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Scripts ()
 		{
-			return objects.ToList ().SelectMany (o => o.GetComponents<MonoBehaviour> ()).Where (s => s.live).ToList ();
+			return liveScripts.ToList ();
 		}
 
 		internal static object Call (MonoBehaviour script, string methodName, object value)
 		{
 			int count = value == null ? 0 : 1;
-			MethodInfo method = script.GetType ().GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-				.FirstOrDefault (m => m.Name == methodName && m.GetParameters ().Length == count);
+			var key = (script.GetType (), methodName, count);
+			MethodInfo method;
+			if (!methods.TryGetValue (key, out method))
+				methods [key] = method = key.Item1.GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+					.FirstOrDefault (m => m.Name == methodName && m.GetParameters ().Length == count);
 			return method == null ? null : method.Invoke (script, BindingFlags.DoNotWrapExceptions, null, value == null ? null : new[] { value }, null);
 		}
 
@@ -141,6 +147,10 @@ namespace UnityEngine
 				bool live = active && script.enabled;
 				if (live != script.live) {
 					script.live = live;
+					if (live)
+						liveScripts.Add (script);
+					else
+						liveScripts.Remove (script);
 					Call (script, live ? "OnEnable" : "OnDisable", null);
 				}
 				if (!active)
@@ -268,8 +278,8 @@ namespace UnityEngine
 		/// <summary>Sends OnTriggerExit2D for every overlap that ended, then OnTriggerEnter2D for every one that began.</summary>
 		static void TriggerStep ()
 		{
-			var boxes = objects.Where (o => o.activeInHierarchy).SelectMany (o => o.GetComponents<BoxCollider2D> ())
-				.Where (b => b.enabled).Select (b => (box: b, rect: b.WorldRect ())).OrderBy (b => b.rect.xMin).ToList ();
+			var boxes = objects.SelectMany (o => o.components).OfType<BoxCollider2D> ()
+				.Where (b => b.enabled && b.gameObject.activeInHierarchy).Select (b => (box: b, rect: b.WorldRect ())).OrderBy (b => b.rect.xMin).ToList ();
 			var now = new HashSet<(BoxCollider2D, BoxCollider2D)> ();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count && boxes [j].rect.xMin < boxes [i].rect.xMax; j++)
