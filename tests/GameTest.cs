@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -66,6 +67,19 @@ public abstract class GameTest : IDisposable
 		bool dragged = Scene.Drag (slot, row, col);
 		Engine.Run (0.5f);
 		return dragged;
+	}
+
+	/// <summary>
+	/// Plays a square game to its end: a Single placed on a board where only isolated cells stay
+	/// free, which no piece of this deal fits.
+	/// </summary>
+	protected static void EndOfMoves ()
+	{
+		UnityEngine.Random.InitState (2);
+		Play (0);
+		Give (IndexOf ("Single"));
+		SetBoard (0, System.Linq.Enumerable.Range (0, 10).Select (i => i + "-" + i).Concat (new[] { "0-1" }).ToArray ());
+		Drag (2, 0, 1);
 	}
 
 	/// <summary>Sets every existing cell to filled (1), then the given "row-col" cells to value.</summary>

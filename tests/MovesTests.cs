@@ -37,13 +37,9 @@ public class MovesTests : GameTest
 	[Fact]
 	public void WhenNoPieceFitsTheNoMoreMovesPanelOpens ()
 	{
-		UnityEngine.Random.InitState (2);
-		Play (0);
 		DateTimeMaster.Instance.ResetCounterStartTime ();
-		Give (IndexOf ("Single"));
-		SetBoard (0, Enumerable.Range (0, 10).Select (i => i + "-" + i).Concat (new[] { "0-1" }).ToArray ());
 
-		Drag (2, 0, 1);
+		EndOfMoves ();
 
 		Assert.True (UI.noMoreMovesPanel.activeSelf);
 		Assert.False (UI.watchVideoAlertPanel.activeSelf);
