@@ -46,6 +46,20 @@ public class MovesTests : GameTest
 		Assert.Contains (ConstanceAndTags.AUDIO_NO_MORE_MOVES, Sounds ());
 	}
 
+	[Fact]
+	public void OnTheHexBoardTooNoFitOpensTheEndOfMovesPanel ()
+	{
+		UnityEngine.Random.InitState (2);
+		Play (1);
+		DateTimeMaster.Instance.ResetCounterStartTime ();
+		Assert.DoesNotContain (Shapes.currentShapes, s => s.name.StartsWith ("HexSingle"));
+		SetBoard (0, "4-4");
+
+		Assert.False (Shapes.HasMove ());
+		Engine.Run (1);
+		Assert.True (UI.noMoreMovesPanel.activeSelf);
+	}
+
 	/// <summary>
 	/// For every piece and every anchor cell: the cells a drag fills on an empty board are, on a
 	/// board where only they are free, a fit; with one of them taken, no fit.

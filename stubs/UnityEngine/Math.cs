@@ -22,11 +22,6 @@ namespace UnityEngine
 		{
 			return new Vector3 (v.x, v.y, 0);
 		}
-
-		public override string ToString ()
-		{
-			return "(" + x + ", " + y + ")";
-		}
 	}
 
 	public struct Vector3
@@ -83,11 +78,6 @@ namespace UnityEngine
 		{
 			return new Vector2 (v.x, v.y);
 		}
-
-		public override string ToString ()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	public struct Quaternion
@@ -122,11 +112,6 @@ namespace UnityEngine
 
 		public static Color black {
 			get { return new Color (0, 0, 0); }
-		}
-
-		public override string ToString ()
-		{
-			return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
 		}
 	}
 

@@ -293,11 +293,6 @@ namespace UnityEngine
 			get { return children.Count; }
 		}
 
-		public Transform GetChild (int index)
-		{
-			return children [index];
-		}
-
 		public Transform Find (string childName)
 		{
 			return children.FirstOrDefault (c => c.name == childName);

@@ -25,7 +25,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		Space
 	}
 
