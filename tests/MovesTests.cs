@@ -73,7 +73,7 @@ public class MovesTests : GameTest
 		MethodInfo hexFit = typeof(ShapeManagerScript).GetMethod ("IsFitHexaToGrid", BindingFlags.Instance | BindingFlags.NonPublic);
 		int first = mode == 0 ? 0 : Shapes.HexShapeStartIndex, end = mode == 0 ? Shapes.HexShapeStartIndex : Shapes.shapes.Length;
 		for (int piece = first; piece < end; piece++) {
-			foreach (string anchor in CellsOf (0).Where ((c, i) => i % 3 == piece % 3)) {
+			foreach (string anchor in CellsOf (0)) {
 				SetBoard (1);
 				Give (piece);
 				string[] at = anchor.Split ('-');
@@ -89,6 +89,8 @@ public class MovesTests : GameTest
 					SetBoard (0, placed.Skip (1).ToArray ());
 					Assert.False (fits (), Shapes.shapes [piece].name + " at " + anchor + " less one: " + string.Join (",", placed));
 				}
+				Grid.ResetGrid (false);
+				Engine.Run (0.5f);
 			}
 		}
 	}
