@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const float FrameTime = 1f / 60;
+		const float FrameTime = 1f / 60;
 
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
 		static readonly List<MonoBehaviour> liveScripts = new List<MonoBehaviour> ();
@@ -61,7 +61,7 @@ namespace UnityEngine
 			releasing = false;
 			keyPressed = null;
 
-			foreach (MonoBehaviour script in Scripts ().Where (s => !s.started))
+			foreach (MonoBehaviour script in liveScripts.ToList ().Where (s => !s.started))
 				if (script.live) {
 					script.started = true;
 					Call (script, "Start", null);
@@ -72,7 +72,7 @@ namespace UnityEngine
 				if (Input.mouseUp)
 					held = null;
 			}
-			foreach (MonoBehaviour script in Scripts ().Where (s => s.started))
+			foreach (MonoBehaviour script in liveScripts.ToList ().Where (s => s.started))
 				if (script.live)
 					Call (script, "Update", null);
 			StepCoroutines ();
@@ -117,12 +117,7 @@ namespace UnityEngine
 			keyPressed = key;
 		}
 
-		static List<MonoBehaviour> Scripts ()
-		{
-			return liveScripts.ToList ();
-		}
-
-		internal static object Call (MonoBehaviour script, string methodName, object value)
+		internal static void Call (MonoBehaviour script, string methodName, object value)
 		{
 			int count = value == null ? 0 : 1;
 			var key = (script.GetType (), methodName, count);
@@ -130,7 +125,8 @@ namespace UnityEngine
 			if (!methods.TryGetValue (key, out method))
 				methods [key] = method = key.Item1.GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 					.FirstOrDefault (m => m.Name == methodName && m.GetParameters ().Length == count);
-			return method == null ? null : method.Invoke (script, BindingFlags.DoNotWrapExceptions, null, value == null ? null : new[] { value }, null);
+			if (method != null)
+				method.Invoke (script, BindingFlags.DoNotWrapExceptions, null, value == null ? null : new[] { value }, null);
 		}
 
 		/// <summary>Brings every script under root in line with its object's state: Awake, OnEnable, OnDisable.</summary>
@@ -184,10 +180,11 @@ namespace UnityEngine
 				if (c is Behaviour b)
 					((Behaviour)nc).enabledField = b.enabledField;
 			}
-			foreach (Transform child in original.transform.children)
-				CloneTree (child.gameObject).transform.SetParent (copy.transform);
-			foreach (Transform child in copy.transform.children)
-				CopyFields (original.transform.Find (child.name), child);
+			foreach (Transform child in original.transform.children) {
+				Transform childCopy = CloneTree (child.gameObject).transform;
+				childCopy.SetParent (copy.transform);
+				CopyFields (child, childCopy);
+			}
 			return copy;
 		}
 
