@@ -46,7 +46,8 @@ namespace UnityEngine
 		/// <summary>Runs frames for the given seconds of game time.</summary>
 		public static void Run (float seconds)
 		{
-			for (int i = 0; i < Mathf.RoundToInt (seconds / FrameTime); i++)
+			int frames = Mathf.RoundToInt (seconds / FrameTime);
+			for (int i = 0; i < frames; i++)
 				RunFrame ();
 		}
 
