@@ -338,6 +338,10 @@ public class ShapeManagerScript : MonoBehaviour
             startOfIndex = 9;
             endOfIndex = 18;
         }
+        else if (chk == CheckIn.BOTH)
+        {
+            endOfIndex = GridManagerScript.Instance.hexRowColumnGrid.Count;
+        }
 
         // Special Control For Line : 4 size
         int[] boxMustInCommonRow = currentShapes[shapeIndex].GetComponent<HexaInputShapeScript>().boxMustInCommonRow;
@@ -352,6 +356,11 @@ public class ShapeManagerScript : MonoBehaviour
         for (int i = 0; i < shapeStructureArray.Length; i++)
         {
             temp_rowIndex = rowIndex + shapeStructureArray[i][0];
+            if (temp_rowIndex < startOfIndex || temp_rowIndex >= endOfIndex)
+            {
+                hasPlace = false;
+                break;
+            }
             if (i == 0)
             {
                 // The first cell's row length is the reference that later row-length differences
@@ -675,6 +684,7 @@ public class ShapeManagerScript : MonoBehaviour
         instantiateObject.name = (shapes[index]).name;
         chekingString[2] = (shapes[index]).name.Split('+')[1].Trim(new Char[] { '(', ')' });
         currentShapes[2] = instantiateObject;
+        isFreePosition[2] = false;
         instantiateObject.SendMessage("SetPositionIndex", 2 + string.Empty);
         SetSpriteForCurrentShape(currentShapes[2]);
     }

@@ -123,6 +123,7 @@ public class EndTests : GameTest
 		Assert.False (UI.gameOverPanel.activeSelf);
 		Assert.True (Shapes.IsFitToGrid (2));
 		Assert.Equal (Shapes.shapePositions [2].position, Shapes.currentShapes [2].transform.position);
+		Assert.Equal (0, Shapes.GetFreeShapeLength ());
 
 		Drag (2, 5, 5);
 		Assert.Null (Shapes.currentShapes [2]);

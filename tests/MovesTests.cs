@@ -60,6 +60,22 @@ public class MovesTests : GameTest
 		Assert.True (UI.noMoreMovesPanel.activeSelf);
 	}
 
+	[Fact]
+	public void AHexPieceCheckedOnBothLineSetsOrReachingPastTheLastLineIsScannedToTheEnd ()
+	{
+		UnityEngine.Random.InitState (2);
+		Play (1);
+		SetBoard (0, "8-5");
+
+		Give (IndexOf ("HexSingle"));
+		Shapes.currentShapes [2].GetComponent<HexaInputShapeScript> ().checInto = CheckIn.BOTH;
+		Assert.True (Shapes.HasMove ());
+
+		Give (IndexOf ("HexTwo"));
+		Shapes.currentShapes [2].GetComponent<HexaInputShapeScript> ().checInto = CheckIn.FORWORD;
+		Assert.False (Shapes.HasMove ());
+	}
+
 	/// <summary>
 	/// For every piece and every anchor cell: the cells a drag fills on an empty board are, on a
 	/// board where only they are free, a fit; with one of them taken, no fit.
