@@ -186,6 +186,10 @@ public class GoogleAdsManager : MonoBehaviour
 			#endif
 
 	
+			if (interstitial != null) {
+				interstitial.Destroy();
+			}
+
 			// Initialize an InterstitialAd.
 			interstitial = new InterstitialAd(adUnitId);
 
@@ -232,6 +236,7 @@ public class GoogleAdsManager : MonoBehaviour
 			} else {
 
 				print("Interstitial is not ready yet.");
+				RequestInterstitial();
 			}
 
 		}
@@ -275,6 +280,7 @@ public class GoogleAdsManager : MonoBehaviour
 			} else {
 				
 					print("Interstitial is not ready yet.");
+					RequestInterstitial();
 				}
 				
 			}

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using GoogleMobileAds.Api;
 using Soomla.AssetsExample;
 using Soomla.Store;
 using UnityEngine;
@@ -84,6 +85,20 @@ public class ServiceTests : GameTest
 		for (int i = 0; i < 6; i++)
 			ads.ShowInterstitial ();
 		Assert.Equal (2, Count ("Interstitial shown"));
+	}
+
+	[Fact]
+	public void AnInterstitialThatFailedToLoadIsRequestedAgain ()
+	{
+		GoogleAdsManager ads = GoogleAdsManager.Instance;
+		InterstitialAd.offline = true;
+		ads.RequestInterstitial ();
+		InterstitialAd.offline = false;
+		Assert.Contains ("HandleInterstitialFailedToLoad event received with message: Network Error", output.ToString ());
+
+		for (int i = 0; i < 4; i++)
+			ads.ShowInterstitial ();
+		Assert.Equal (1, Count ("Interstitial shown"));
 	}
 
 	[Fact]

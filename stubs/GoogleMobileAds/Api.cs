@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api): no ad service here. An ad
-// loads at once; showing an interstitial opens and closes it; the banner prints its state.
+// loads at once (an interstitial fails to load while `offline` is set); showing an interstitial
+// opens and closes it; the banner prints its state.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -68,6 +69,8 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<EventArgs> AdLoaded, AdOpened, AdClosing, AdClosed, AdLeftApplication;
 		public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
 
+		public static bool offline;
+
 		bool loaded;
 
 		public InterstitialAd (string adUnitId)
@@ -76,6 +79,10 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd (AdRequest request)
 		{
+			if (offline) {
+				AdFailedToLoad?.Invoke (this, new AdFailedToLoadEventArgs { Message = "Network Error" });
+				return;
+			}
 			loaded = true;
 			AdLoaded?.Invoke (this, EventArgs.Empty);
 		}
@@ -83,6 +90,11 @@ namespace GoogleMobileAds.Api
 		public bool IsLoaded ()
 		{
 			return loaded;
+		}
+
+		public void Destroy ()
+		{
+			loaded = false;
 		}
 
 		public void Show ()
