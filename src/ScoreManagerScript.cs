@@ -98,10 +98,8 @@ public class ScoreManagerScript : MonoBehaviour
         }
         set
         {
+            TotalKillEnemy += value - killEnemy;
             killEnemy = value;
-            // Adds the new value, not the difference: going from 2 to 3 kills adds 3 to the
-            // lifetime total, not 1.
-            TotalKillEnemy += value;
         }
     }
 
@@ -248,6 +246,7 @@ public class ScoreManagerScript : MonoBehaviour
         coins = 0;
         distance = 0;
         scoreText.text = "0";
+        coinText.text = "0";
         highScoreText.text = string.Empty + HighScore;
     }
 

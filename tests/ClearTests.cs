@@ -67,4 +67,18 @@ public class ClearTests : GameTest
 		Load ();
 		Assert.Equal ("44", ScoreManagerScript.Instance.highScoreText.text);
 	}
+
+	[Fact]
+	public void TheLifetimeKillTotalGrowsByEachNewKill ()
+	{
+		ScoreManagerScript score = ScoreManagerScript.Instance;
+		score.KillEnemy = 1;
+		score.KillEnemy = 2;
+		score.KillEnemy = 3;
+		Assert.Equal (3, score.TotalKillEnemy);
+
+		score.ResetScoreStatistics ();
+		score.KillEnemy = 1;
+		Assert.Equal (4, score.TotalKillEnemy);
+	}
 }
