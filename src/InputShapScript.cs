@@ -117,16 +117,16 @@ public class InputShapScript : MonoBehaviour {
 		}
 	}
 	bool IsAllChildFit(){
-		bool isFitted = true;
+		bool isAllChildFit = true;
 			for(int i=0;i<childFittedKey.Length;i++){
 				// An empty key marks a child not yet over a grid cell; a piece with no children
 				// counts as fully fitted.
 				if(childFittedKey[i]==string.Empty){
-					isFitted = false;
+					isAllChildFit = false;
 					break;
 				}
 			}
-			return isFitted;
+			return isAllChildFit;
 
 	}
 
@@ -134,29 +134,29 @@ public class InputShapScript : MonoBehaviour {
 		for(int i=0;i<childFittedKey.Length;i++){
 			// Each key must be "row-col"; an empty key would make int.Parse throw, so call only
 			// when all children fit.
-			string[] str = childFittedKey[i].Split('-');
-			int index = int.Parse(str[0]);
-			int childIndex = int.Parse(str[1]);
-			GridManagerScript.Instance.grid[index,childIndex].SendMessage("SetHighLight",isHighLight);
+			string[] cell = childFittedKey[i].Split('-');
+			int row = int.Parse(cell[0]);
+			int col = int.Parse(cell[1]);
+			GridManagerScript.Instance.grid[row,col].SendMessage("SetHighLight",isHighLight);
 		}
 
 	}
 	void FitShapeToGrid(){
 		
 		for(int i=0;i<childFittedKey.Length;i++){
-			string[] str = childFittedKey[i].Split('-');
-			int index = int.Parse(str[0]);
-			int childIndex = int.Parse(str[1]);
+			string[] cell = childFittedKey[i].Split('-');
+			int row = int.Parse(cell[0]);
+			int col = int.Parse(cell[1]);
 			// Children are found by name, so child i must be named by its index.
 			GameObject child = transform.Find(string.Empty+i).gameObject;
 			child.transform.localScale = new Vector3(1.7f,1.7f,1.7f);
 			// Marks the cell occupied and records which cell object sits there for later clearing.
-			GridManagerScript.Instance.clearanceGrid[index][childIndex]=1;
-			GridManagerScript.Instance.grid[index,childIndex].SendMessage("SetHighLight",false);
-			Vector3 position = GridManagerScript.Instance.grid[index,childIndex].transform.position;
+			GridManagerScript.Instance.clearanceGrid[row][col]=1;
+			GridManagerScript.Instance.grid[row,col].SendMessage("SetHighLight",false);
+			Vector3 position = GridManagerScript.Instance.grid[row,col].transform.position;
 			position.z = -3;
 			child.transform.position = position;
-			GridManagerScript.Instance.fittingGrid[index,childIndex] = child;
+			GridManagerScript.Instance.fittingGrid[row,col] = child;
 		}
 		// Frees the tray slot before the line-clear check.
 		ShapeManagerScript.Instance.SetShapeFreePosition(shapePositionIndex);
