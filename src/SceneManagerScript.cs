@@ -90,8 +90,8 @@ public class SceneManagerScript : MonoBehaviour {
 				{
 					// Each cell keeps its spriteIndex, so a theme must have at least as many
 					// sprites as the largest index.
-					int size = GridManagerScript.Instance.fittingGrid[i,j].GetComponent<ShapeScript>().spriteIndex;
-					GridManagerScript.Instance.fittingGrid[i,j].GetComponent<SpriteRenderer>().sprite = themes[themeIndex].themeSprites[size];
+					int spriteIndex = GridManagerScript.Instance.fittingGrid[i,j].GetComponent<ShapeScript>().spriteIndex;
+					GridManagerScript.Instance.fittingGrid[i,j].GetComponent<SpriteRenderer>().sprite = themes[themeIndex].themeSprites[spriteIndex];
 				}
 			}
 		}
@@ -102,8 +102,8 @@ public class SceneManagerScript : MonoBehaviour {
 				SpriteRenderer[] shapesChilds = ShapeManagerScript.Instance.currentShapes[i].GetComponentsInChildren<SpriteRenderer>();
 				for(int j=0;j<shapesChilds.Length;j++)
 				{
-					int size = shapesChilds[j].GetComponent<ShapeScript>().spriteIndex;
-					shapesChilds[j].GetComponent<SpriteRenderer>().sprite = themes[themeIndex].themeSprites[size];
+					int spriteIndex = shapesChilds[j].GetComponent<ShapeScript>().spriteIndex;
+					shapesChilds[j].GetComponent<SpriteRenderer>().sprite = themes[themeIndex].themeSprites[spriteIndex];
 				}
 			}
 		}
