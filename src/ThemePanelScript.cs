@@ -14,7 +14,7 @@ public class ThemePanelScript : MonoBehaviour
     void Start()
     {
 
-        ResetStastitics();
+        HighlightSelectedTheme();
 
 
     }
@@ -23,7 +23,7 @@ public class ThemePanelScript : MonoBehaviour
     {
         if (GridManagerScript.Instance)
         {
-            ResetStastitics();
+            HighlightSelectedTheme();
             if (GridManagerScript.Instance.IsLight)
             {
                 themePanel.color = Color.white;
@@ -44,7 +44,7 @@ public class ThemePanelScript : MonoBehaviour
     /// Highlights only the entry matching the square theme index. This also matches the hex index,
     /// because OnThemeButtonClick sets both to the same value.
     /// </summary>
-    void ResetStastitics()
+    void HighlightSelectedTheme()
     {
         // backSprites entries line up with theme indices, so entry i is theme i.
         for (int i = 0; i < backSprites.Length; i++)
@@ -64,7 +64,7 @@ public class ThemePanelScript : MonoBehaviour
         AudioManager.Instance.PlayAudioClip(ConstanceAndTags.AUDIO_CLICK);
         SceneManagerScript.Instance.CurrentHexThemeIndex = index;
         SceneManagerScript.Instance.CurrentSquareThemeIndex = index;
-        ResetStastitics();
+        HighlightSelectedTheme();
     }
     public void OnBackButtonClick()
     {
