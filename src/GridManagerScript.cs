@@ -154,7 +154,7 @@ public class GridManagerScript : MonoBehaviour {
 			List<int> intRows = new List<int> ();
 			for (int j = 0; j < column; j++) 
 			{
-				GameObject GO = Instantiate (cellPrefabe, new Vector3 (startX, startY, 0), Quaternion.identity) as GameObject;
+				GameObject GO = Instantiate (cellPrefabe, new Vector3 (startX, startY, 0), Quaternion.identity);
 				GO.transform.SetParent (gameObject.transform);
 				GO.name = i + "-" + j;
 				startX += celSize.x + cellsSpacing;
@@ -230,7 +230,7 @@ public class GridManagerScript : MonoBehaviour {
 				if (j >= loadHexa) {
 
 
-					GameObject GO = Instantiate (hexCellPrefabe, new Vector3 (startX, startY, 0), Quaternion.identity) as GameObject;
+					GameObject GO = Instantiate (hexCellPrefabe, new Vector3 (startX, startY, 0), Quaternion.identity);
 					GO.transform.SetParent (gameObject.transform);
 					GO.name = i + "-" + j;
 					grid [i, j] = GO;

@@ -25,7 +25,7 @@ public class ParticleManager : MonoBehaviour {
 	/// Spawns a fresh copy per call; its ParticleScripts removes it.
 	/// </summary>
 	public void SpawnStar1Particle(Vector3 pos){
-		GameObject go = Instantiate (star1Particle, pos, Quaternion.identity) as GameObject;
+		GameObject go = Instantiate (star1Particle, pos, Quaternion.identity);
 		go.SetActive (true);
 	}
 }

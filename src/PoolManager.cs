@@ -22,7 +22,7 @@ public class PoolManager : MonoBehaviour {
 			objectPool.Add(prefabe.tag,new List<GameObject>());
 		}
 		for (int i=0; i<length; i++) {
-			GameObject shapeObject = Instantiate (prefabe) as GameObject;
+			GameObject shapeObject = Instantiate (prefabe);
 			shapeObject.transform.SetParent (transform);
 			shapeObject.SetActive (false);
 			objectPool[shapeObject.tag].Add (shapeObject);
@@ -52,7 +52,7 @@ public class PoolManager : MonoBehaviour {
 			}
 			if(!isEmptyElement){
 				// No free entry: a new instance is created and not added to the pool.
-				obj = Instantiate (gameobject) as GameObject;
+				obj = Instantiate (gameobject);
 			}
 			return obj;
 		} else {
